@@ -395,6 +395,21 @@ namespace webpasspro
 		}
 	}
 
+	// The program's side of the WebPass Pro 3 password generator: it
+	// generates over the selected profile.
+	public class passwordGenerator
+	{
+		public int lenOffset;
+		public bool force;
+
+		public string generatePassword(string name, int type, int cycle)
+		{
+			net.welvevel.WebPassProCore.WebPassPro3PasswordGenerator g = new net.welvevel.WebPassProCore.WebPassPro3PasswordGenerator((net.welvevel.DataStore.Profile)wpp.cApp.profiles[wpp.cApp.profileIndex]);
+			g.SetForce(force);
+			return g.generatePassword(name, type, cycle);
+		}
+	}
+
 	// This class contains the Black Box Encoder.  I put the most 
 	// stress on it because I thought that the client might want
 	// something new in a months time.

@@ -171,7 +171,7 @@ namespace webpasspro
 			StreamWriter sw = null;
 			BinaryWriter bw = null;
 
-			string exportedFile = wppfdialog.SelectedPath + @"\"+ profileName.Text +".wpp";
+			string exportedFile = Path.Combine(wppfdialog.SelectedPath, profileName.Text +".wpp");
 
 			try
 			{

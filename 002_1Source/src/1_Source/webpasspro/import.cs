@@ -115,7 +115,7 @@ namespace webpasspro
 				//If no profile by that name exists then copy it
 				if(!File.Exists(importProfileDestination))
 				{
-					File.Copy(importFile.Text.ToLower(), importProfileDestination, false);
+					File.Copy(importFile.Text, importProfileDestination, false);
 				}
 				
 				//Otherwise if it does prompt for overwrite
@@ -124,7 +124,7 @@ namespace webpasspro
 					string str = "Overwrite the existing profile?";
 					if(DialogResult.Yes == MessageBox.Show(wpp.cApp, str, "Notice", MessageBoxButtons.YesNo, MessageBoxIcon.Question))
 					{
-						File.Copy(importFile.Text.ToLower(), importProfileDestination, true);
+						File.Copy(importFile.Text, importProfileDestination, true);
 					}
 				}			
 			}

@@ -1,7 +1,7 @@
 using System;
 using System.Management;
 using ICSharpCode.SharpZipLib.Zip;
-using ICSharpCode.SharpZipLib.Checksums;
+using ICSharpCode.SharpZipLib.Checksum;
 using System.Text;
 using System.IO;
 using net.welvevel.Encryption;
