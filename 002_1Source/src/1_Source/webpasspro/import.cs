@@ -108,9 +108,8 @@ namespace webpasspro
 						Directory.CreateDirectory(defaultProfileFolder);
 			
 			String importProfileDestination = System.IO.Path.Combine(defaultProfileFolder, System.IO.Path.GetFileName(importFile.Text));
-				importProfileDestination = importProfileDestination.ToLower();
 				
-			if(importFile.Text.ToLower() != importProfileDestination)
+			if(importFile.Text.ToLower() != importProfileDestination.ToLower())
 			{
 				//If no profile by that name exists then copy it
 				if(!File.Exists(importProfileDestination))
