@@ -252,6 +252,14 @@ namespace net.welvevel.DataStore
                     profile.SetUsername(st);
                     break;
 
+                case 19:	// date written
+
+                    numb = br.ReadInt32();
+                    pos += 4;
+                    profile.SetDateWritten(BitConvert.ToInt32(bb.Decode(BitConvert.GetBytes(br.ReadInt32())), 0));
+                    pos += 4;
+                    break;
+
                 case 22:		// domain
 
                     numb = ReadItemCount(br);
@@ -795,6 +803,10 @@ namespace net.welvevel.DataStore
             {
                 bw.Write(BitConvert.ToInt32(bb.Encode(BitConvert.GetBytes(chars[j])), 0));
             }
+
+            bw.Write((int)19);
+            bw.Write((int)1);
+            bw.Write(BitConvert.ToInt32(bb.Encode(BitConvert.GetBytes(GetDateWritten())), 0));
 
         }
 
