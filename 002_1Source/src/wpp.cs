@@ -99,18 +99,15 @@ namespace webpasspro
 			bool ready = (firstRun == 0);
 
 			MenuItem advanced = new MenuItem("Advanced", new EventHandler(advanced_Click));
+			MenuItem exportItem = new MenuItem("Export", new EventHandler(export_Click));
+			MenuItem importItem = new MenuItem("Import", new EventHandler(import_Click));
 			advanced.Checked = advLayout;
+			advanced.Enabled = exportItem.Enabled = importItem.Enabled = ready;
 			MenuItem file = new MenuItem("File", new MenuItem[] {
 				new MenuItem("Password", new EventHandler(password_Click)),
-				advanced,
-				new MenuItem("Export", new EventHandler(export_Click)),
-				new MenuItem("Import", new EventHandler(import_Click)),
+				advanced, exportItem, importItem,
 				new MenuItem("-"),
 				new MenuItem("Exit", new EventHandler(exit_Click)) });
-			for(int i = 1; i <= 3; i++)
-			{
-				file.MenuItems[i].Enabled = ready;
-			}
 
 			MenuItem profilesMenu = new MenuItem("Profiles");
 			profilesMenu.Enabled = ready;
@@ -230,9 +227,9 @@ namespace webpasspro
 					}
 				}
 			}
-			catch(IOException)
+			catch(Exception)
 			{
-				return null;
+				return null;	// a damaged file is not loaded
 			}
 			if(spot1 != 60681 || spot2 != 1122 || p.exportDomain != Environment.UserDomainName || p.exportUsername != Environment.UserName)
 			{
