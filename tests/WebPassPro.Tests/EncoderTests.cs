@@ -54,6 +54,7 @@ public class EncoderTests
         {
             ComplexEncryptionRoutine e = m.GetEncoder(pos);
             Assert.Equal(kind == "rsa" ? EncodeType.RSA : EncodeType.AES, e.GetEncodeType());
+            Assert.Equal(m.GetEncodeType(), e.GetEncodeType());
             Assert.Equal(plain.Take(100), e.Decode(e.Encode(plain.Take(100).ToArray())));
 
             MemoryStream cipher = new MemoryStream();

@@ -180,5 +180,10 @@ public class StoreTests
     {
         Assert.Equal(1.5f, BitConvert.ToFloat(BitConvert.GetBytes(1.5f), 0));
         Assert.Equal(-2.25e10, BitConvert.ToDouble(BitConvert.GetBytes(-2.25e10), 0));
+        byte[] buffer = new byte[16];
+        BitConvert.GetBytes(2.75f).CopyTo(buffer, 3);
+        Assert.Equal(2.75f, BitConvert.ToFloat(buffer, 3));
+        BitConvert.GetBytes(-6.5).CopyTo(buffer, 5);
+        Assert.Equal(-6.5, BitConvert.ToDouble(buffer, 5));
     }
 }

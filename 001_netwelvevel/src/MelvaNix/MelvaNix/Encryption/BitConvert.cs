@@ -131,12 +131,12 @@ namespace net.welvevel.Encryption
 
         public static float ToFloat(byte[] value, int startIndex)
         {
-            return Converter.toFloat(value);
+            return Converter.toFloat(value, startIndex);
         }
 
         public static double ToDouble(byte[] value, int startIndex)
         {
-            return Converter.toDouble(value);
+            return Converter.toDouble(value, startIndex);
         }
         #endregion
 

@@ -17,14 +17,14 @@ namespace net.welvevel.Encryption
             return BitConverter.GetBytes(value);
         }
 
-        public static float toFloat(byte[] value)
+        public static float toFloat(byte[] value, int startIndex)
         {
-            return BitConverter.ToSingle(value, 0);
+            return BitConverter.ToSingle(value, startIndex);
         }
 
-        public static double toDouble(byte[] value)
+        public static double toDouble(byte[] value, int startIndex)
         {
-            return BitConverter.ToDouble(value, 0);
+            return BitConverter.ToDouble(value, startIndex);
         }
     }
 }

@@ -10,7 +10,7 @@ namespace net.welvevel.Encryption
 
         private Profile p;
 
-        private EncodeType type = EncodeType.RSA;
+        private EncodeType type = EncodeType.AES;
 
         // Constructor.
         public AesComplexMatrix(Profile P)

@@ -9,7 +9,7 @@ namespace net.welvevel.Encryption
         public const Int32 MAX = 128;
         private Aes2Complex[] bbArray;
         private Profile p;
-        private EncodeType type = EncodeType.RSA;
+        private EncodeType type = EncodeType.AES;
         private int minSaltLength = 4;
         private int maxSaltLength = 255;
         private int keySize = 256;
