@@ -244,9 +244,16 @@ namespace webpasspro
 		{
 			if(File.Exists(file + ".settings"))
 			{
-				using(FileStream fs = File.OpenRead(file + ".settings"))
+				try
 				{
-					p.cycleLookups = (Hashtable)new BinaryFormatter().Deserialize(fs);
+					using(FileStream fs = File.OpenRead(file + ".settings"))
+					{
+						p.cycleLookups = (Hashtable)new BinaryFormatter().Deserialize(fs);
+					}
+				}
+				catch(Exception)
+				{
+					// a damaged file leaves the cycles as they are
 				}
 			}
 		}

@@ -247,6 +247,11 @@ public class ProgramTests
         Assert.Equal(password, Ui.Generate("example.com"));
         Assert.Equal(2, w.profiles[1].totalUses);
         w.Close();
+
+        File.WriteAllText(Path.Combine(folder, "profiles", "Work.wpp.settings"), "damaged");
+        w = Ui.Start();
+        Assert.Equal(2, w.profiles.Length);
+        w.Close();
     }
 
     static void Export(string profile, string domain, string user, string dir)
