@@ -65,12 +65,12 @@ namespace net.welvevel.Encryption
 
         public static byte[] GetBytes(float value)
         {
-            return Converter.toByte(value);
+            return BitConverter.GetBytes(value);
         }
 
         public static byte[] GetBytes(double value)
         {
-            return Converter.toByte(value);
+            return BitConverter.GetBytes(value);
         }
 
         #endregion
@@ -131,12 +131,12 @@ namespace net.welvevel.Encryption
 
         public static float ToFloat(byte[] value, int startIndex)
         {
-            return Converter.toFloat(value, startIndex);
+            return BitConverter.ToSingle(value, startIndex);
         }
 
         public static double ToDouble(byte[] value, int startIndex)
         {
-            return Converter.toDouble(value, startIndex);
+            return BitConverter.ToDouble(value, startIndex);
         }
         #endregion
 
