@@ -46,7 +46,7 @@ namespace net.welvevel.WebPassProCore
         {
             return lowercase;
         }
-        public bool setNumber()
+        public bool GetNumber()
         {
             return number;
         }
@@ -67,7 +67,7 @@ namespace net.welvevel.WebPassProCore
                 pos = pos % a;
             }
 
-            return ((char[])p.GetData())[pos];
+            return p.GetData()[pos];
         }
         private char[] encodeData(int len, string name)
         {
@@ -208,11 +208,8 @@ namespace net.welvevel.WebPassProCore
             switch (type)
             {
                 case 1:
-                    char[] data = null;
-                    data = this.encodeData(6, name);
-                    
-
-                    string fin = new String(data);                    
+                    char[] data = this.encodeData(6, name);
+                    string fin;
                     return this.scrambleData(6,1 + cycle, data);
                 case 2:
                     
