@@ -4,12 +4,12 @@ using net.welvevel.Encryption;
 
 namespace net.welvevel.DataStore
 {
-    //'Writes, reads and reports information inside the WPP dat file
+    // Writes, reads and reports information inside the WPP dat file
     public class WppDataStore : DataStore
     {
-        //'datVersion is the version number stored in the file
+        // datVersion is the version number stored in the file
         private const int datVersion = 1120;
-        //'sanityCheck is the internal number used in the file to verify file is readable
+        // sanityCheck is the internal number used in the file to verify file is readable
         private const int sanityCheck = 60680;
         private net.welvevel.Encryption.SimpleEncryptionRoutine bb;
         private string datFile = "";
@@ -19,16 +19,16 @@ namespace net.welvevel.DataStore
         private long pos;
         private DataStoreState state;
         private bool skipDataStoreChecks;
-        //'Constructor for WPP Data Store
+        // Constructor for WPP Data Store
         public WppDataStore(net.welvevel.Encryption.SimpleEncryptionRoutine BB, string DatFile, Profile P)
         {
             bb = BB;
             datFile = DatFile;
             profile = P;
         }
-        //'Constructor for WPP Data Store
-        //'
-        //'param: BB SimpleEncryptionRoutine object
+        // Constructor for WPP Data Store
+        //
+        // param: BB SimpleEncryptionRoutine object
         public WppDataStore(net.welvevel.Encryption.SimpleEncryptionRoutine BB, Profile P)
         {
             bb = BB;
@@ -36,24 +36,24 @@ namespace net.welvevel.DataStore
             profile = P;
         }
 
-        //'Sets whether to skip data store checks, used for instances where there may not be a dat file available
+        // Sets whether to skip data store checks, used for instances where there may not be a dat file available
         public void SetSkipDataStoreChecks(bool val)
         {
             skipDataStoreChecks = val;
         }
 
-        //'Gets whether data store checks have been skipped
+        // Gets whether data store checks have been skipped
         public bool GetDataStoreChecks()
         {
             return skipDataStoreChecks;
         }
-        //'Gets the message stored in the data store object
+        // Gets the message stored in the data store object
         public string GetMessage()
         {
             return message;
         }
 
-        //'Sets the state of the data store, see DataStoreState enum for more details
+        // Sets the state of the data store, see DataStoreState enum for more details
         public void SetDataStoreState(DataStoreState State)
         {
             state = State;
@@ -63,7 +63,7 @@ namespace net.welvevel.DataStore
             return state;
         }
 
-        //'Reads a Dat File Object and returns the absolute pos after it
+        // Reads a Dat File Object and returns the absolute pos after it
         private long ProcessDatObj(int obj, long pos, Stream s)
         {
             BinaryReader br = new BinaryReader(s);
@@ -72,7 +72,7 @@ namespace net.welvevel.DataStore
             string tc;
             switch (obj)
             {
-                //' Type D - Data
+                // Type D - Data
 
                 case 0:
                     count = br.ReadInt32();
@@ -88,23 +88,23 @@ namespace net.welvevel.DataStore
                     }
                     profile.SetData(t);
                     break;
-                //' Type T - Total Uses
+                // Type T - Total Uses
                 case 1:
                     count = br.ReadInt32();
                     pos = pos + 4;
                     profile.SetTotalUses(BitConvert.ToInt32(bb.Decode(BitConvert.GetBytes(br.ReadInt32())), 0));
                     pos = pos + 4;
                     break;
-                //' Type C - Checksum
+                // Type C - Checksum
                 case 2:
                     count = br.ReadInt32();
                     pos = pos + 4;
                     profile.SetCheckSum(BitConvert.ToInt32(bb.Decode(BitConvert.GetBytes(br.ReadInt32())), 0));
                     pos = pos + 4;
                     break;
-                //' Type HDID - HD ID
+                // Type HDID - HD ID
                 case 3:
-                    count = Convert.ToInt32(br.ReadInt32());
+                    count = br.ReadInt32();
                     pos = pos + 4;
                     tc = "";
                     i = 0;
@@ -116,9 +116,9 @@ namespace net.welvevel.DataStore
                     }
                     profile.SetHdId(tc);
                     break;
-                //' Type CPUID - Serial Number
+                // Type CPUID - Serial Number
                 case 4:
-                    count = Convert.ToInt32(br.ReadInt32());
+                    count = br.ReadInt32();
                     pos = pos + 4;
                     tc = "";
                     i = 0;
@@ -130,9 +130,9 @@ namespace net.welvevel.DataStore
                     }
                     profile.SetCpuId(tc);
                     break;
-                //' Type MACID - Mac Id
+                // Type MACID - Mac Id
                 case 5:
-                    count = Convert.ToInt32(br.ReadInt32());
+                    count = br.ReadInt32();
                     pos = pos + 4;
                     tc = "";
                     i = 0;
@@ -145,30 +145,30 @@ namespace net.welvevel.DataStore
                     profile.SetMacId(tc);
                     break;
 
-                //' Type SC - Sanity Check
+                // Type SC - Sanity Check
                 case 6:
                     count = br.ReadInt32();
                     pos = pos + 4;
                     profile.SetSanityCheck(BitConvert.ToInt32(bb.Decode(BitConvert.GetBytes(br.ReadInt32())), 0));
                     pos = pos + 4;
                     break;
-                //' Type DV - Dat Version
+                // Type DV - Dat Version
                 case 7:
                     count = br.ReadInt32();
                     pos = pos + 4;
                     profile.SetDatVersion(BitConvert.ToInt32(bb.Decode(BitConvert.GetBytes(br.ReadInt32())), 0));
                     pos = pos + 4;
                     break;
-                //' Type FC - File Check
+                // Type FC - File Check
                 case 8:
                     count = br.ReadInt32();
                     pos = pos + 4;
                     profile.SetFileCheck(BitConvert.ToInt32(bb.Decode(BitConvert.GetBytes(br.ReadInt32())), 0));
                     pos = pos + 4;
                     break;
-                //' Type UN - Windows Username 
+                // Type UN - Windows Username 
                 case 17:
-                    count = Convert.ToInt32(br.ReadInt32());
+                    count = br.ReadInt32();
                     pos = pos + 4;
                     tc = "";
                     i = 0;
@@ -188,7 +188,7 @@ namespace net.welvevel.DataStore
             return pos;
         }
 
-        //'Conversion dat reading - the dat file needs a conversion when its first 64 bit item is zero
+        // Conversion dat reading - the dat file needs a conversion when its first 64 bit item is zero
         public bool ConversionNeeded()
         {
             if (datFile.Equals(""))
@@ -248,7 +248,7 @@ namespace net.welvevel.DataStore
             }
         }
 
-        //'Converts a 64 bit DAT file to 32 bit
+        // Converts a 64 bit DAT file to 32 bit
         public bool ConvertDatFile()
         {
             if (datFile.Equals(""))
@@ -354,13 +354,13 @@ namespace net.welvevel.DataStore
             }
         }
 
-        //'Loads the data store from the stream
-        private void LoadDataStore(Stream s, long len2)
+        // Loads the data store from the stream
+        private void LoadDataStore(Stream s, long length)
         {
             BinaryReader br = new BinaryReader(s);
             int type = -1;
             pos = 0;
-            while (pos < len2)
+            while (pos < length)
             {
                 type = br.ReadInt32();
                 pos = pos + 4;
@@ -368,7 +368,7 @@ namespace net.welvevel.DataStore
             }
         }
 
-        //'After a Dat File has been read into the profile, the profile is checked against the machine, the user and the dat version
+        // After a Dat File has been read into the profile, the profile is checked against the machine, the user and the dat version
         private bool PerformDataStoreChecks()
         {
             MachineInfo mi = null;
@@ -420,7 +420,7 @@ namespace net.welvevel.DataStore
             return true;
         }
 
-        //'The initial read of the dat file involves decoding the values into the profile object
+        // The initial read of the dat file involves decoding the values into the profile object
         public bool ReadDataStore()
         {
             if (datFile.Equals(""))
@@ -463,7 +463,7 @@ namespace net.welvevel.DataStore
             }
         }
 
-        //'Unlike the ReadDataStore, this method loads the profile from byte data instead of the dat file
+        // Unlike the ReadDataStore, this method loads the profile from byte data instead of the dat file
         public bool SetDataStore(byte[] b)
         {
             MemoryStream ms = null;
@@ -497,7 +497,7 @@ namespace net.welvevel.DataStore
             }
         }
 
-        //'Checks the dat version and the sanity check number of the profile
+        // Checks the dat version and the sanity check number of the profile
         private bool CheckVersion()
         {
             int version = profile.GetDatVersion();
@@ -518,7 +518,7 @@ namespace net.welvevel.DataStore
             }
         }
 
-        //'Writes the profile variables and the machine information to the stream
+        // Writes the profile variables and the machine information to the stream
         public void SaveDataStore(Stream s)
         {
             MachineInfo mi = null;
@@ -529,7 +529,7 @@ namespace net.welvevel.DataStore
             BinaryWriter bw = new BinaryWriter(s);
 
             bw.Write(0);
-            bw.Write((profile.GetData().Length));
+            bw.Write(profile.GetData().Length);
             int datalen = profile.GetData().Length;
             i = 0;
             while (i < datalen)
@@ -596,7 +596,7 @@ namespace net.welvevel.DataStore
 
         }
 
-        //'Writes to the dat file
+        // Writes to the dat file
         public void WriteDataStore()
         {
             if (datFile.Equals(""))
@@ -650,7 +650,7 @@ namespace net.welvevel.DataStore
             }
         }
 
-        //'Gets the internal data store as the byte data of a memory stream, which SetDataStore can load again
+        // Gets the internal data store as the byte data of a memory stream, which SetDataStore can load again
         public byte[] GetDataStore()
         {
             MemoryStream ms = null;
