@@ -223,7 +223,7 @@ namespace net.welvevel.DataStore
 							profile.SetUsbSerialNumber(_s);
 							break;
 
-				case 19:	len= Convert.ToInt32(r.ReadInt32());
+				case 19:	len= r.ReadInt32();
 							pos+= 4;
 							profile.SetDateWritten(BitConvert.ToInt32(bb.Decode(BitConvert.GetBytes(r.ReadInt32())),0));
 							pos+= 4;
@@ -440,14 +440,14 @@ namespace net.welvevel.DataStore
 		* 
 		* @param Stream s
 		*/
-		private void LoadDataStore(Stream s, long len2)
+		private void LoadDataStore(Stream s, long length)
 		{
 			BinaryReader r= new BinaryReader(s);
 
 			int obj= -1;
 
 			pos= 0;
-			while (pos < len2)
+			while (pos < length)
 			{
 				obj= r.ReadInt32();	// the id of the object
 				pos+= 4;

@@ -155,7 +155,7 @@ namespace net.welvevel.DataStore
 
                 case 1: // total uses
 
-                    numb = br.ReadInt32(); ;
+                    numb = br.ReadInt32();
                     pos += 4;
                     profile.SetTotalUses(BitConvert.ToInt32(bb.Decode(BitConvert.GetBytes(br.ReadInt32())), 0));
                     pos += 4;
@@ -163,7 +163,7 @@ namespace net.welvevel.DataStore
 
                 case 2: //profile checksum
 
-                    numb = br.ReadInt32(); ;
+                    numb = br.ReadInt32();
                     pos += 4;
                     profile.SetCheckSum(BitConvert.ToInt32(bb.Decode(BitConvert.GetBytes(br.ReadInt32())), 0));
                     pos += 4;
@@ -216,7 +216,7 @@ namespace net.welvevel.DataStore
 
                 case 6: // sanity check
 
-                    numb = br.ReadInt32(); ;
+                    numb = br.ReadInt32();
                     pos += 4;
                     profile.SetSanityCheck(BitConvert.ToInt32(bb.Decode(BitConvert.GetBytes(br.ReadInt32())), 0));
                     pos += 4;
@@ -232,7 +232,7 @@ namespace net.welvevel.DataStore
 
                 case 8:	// checksum of all data
 
-                    numb = br.ReadInt32(); ;
+                    numb = br.ReadInt32();
                     pos += 4;
                     profile.SetFileCheck(BitConvert.ToInt32(bb.Decode(BitConvert.GetBytes(br.ReadInt32())), 0));
                     pos += 4;
@@ -441,15 +441,15 @@ namespace net.welvevel.DataStore
         /// Performs data reads out of the data store
         /// </summary>
         /// <param name="s">The stream object</param>
-        /// <param name="len2">The length of the stream</param>
-        private void LoadDataStore(Stream s, long len2)
+        /// <param name="length">The length of the stream</param>
+        private void LoadDataStore(Stream s, long length)
         {
             BinaryReader br = new BinaryReader(s);
             int tmp = -1;
 
             pos = 0;
 
-            while (pos < len2)
+            while (pos < length)
             {
                 tmp = br.ReadInt32();
                 pos += 4;
@@ -705,9 +705,9 @@ namespace net.welvevel.DataStore
         private bool CheckVersion()
         {
 
-            int i3 = profile.GetDatVersion();
+            int version = profile.GetDatVersion();
 
-            if (i3 == datVersion)
+            if (version == datVersion)
             {
                 if (profile.GetSanityCheck() == sanityCheck)
                 {
@@ -739,8 +739,8 @@ namespace net.welvevel.DataStore
 
             BinaryWriter bw = new BinaryWriter(s);
 
-            bw.Write((int)0);
-            bw.Write((int)profile.GetData().Length);
+            bw.Write(0);
+            bw.Write(profile.GetData().Length);
             int i = profile.GetData().Length;
 
             for (int j =0; j < i; j++)
@@ -748,64 +748,64 @@ namespace net.welvevel.DataStore
                 bw.Write(BitConvert.ToInt32(bb.Encode(BitConvert.GetBytes(profile.GetData()[j])), 0));
             }
 
-            bw.Write((int)1);
-            bw.Write((int)1);
+            bw.Write(1);
+            bw.Write(1);
             bw.Write(BitConvert.ToInt32(bb.Encode(BitConvert.GetBytes(profile.GetTotalUses())), 0));
 
-            bw.Write((int)2);
-            bw.Write((int)1);
-            bw.Write(BitConvert.ToInt32((bb.Encode(BitConvert.GetBytes(profile.GetCheckSum()))), 0));
+            bw.Write(2);
+            bw.Write(1);
+            bw.Write(BitConvert.ToInt32(bb.Encode(BitConvert.GetBytes(profile.GetCheckSum())), 0));
 
-            bw.Write((int)3);
+            bw.Write(3);
             chars = mc.GetVolumeSerial("c").ToCharArray();
-            bw.Write((int)chars.Length);
+            bw.Write(chars.Length);
             for (int j =0; j < chars.Length; j++)
             {
                 bw.Write(BitConvert.ToInt32(bb.Encode(BitConvert.GetBytes(chars[j])), 0));
             }
 
-            chars = mc.GetCpuId().ToString().ToCharArray();
-            bw.Write((int)4);
-            bw.Write((int)chars.Length);
+            chars = mc.GetCpuId().ToCharArray();
+            bw.Write(4);
+            bw.Write(chars.Length);
             for (int j =0; j < chars.Length; j++)
             {
                 bw.Write(BitConvert.ToInt32(bb.Encode(BitConvert.GetBytes(chars[j])), 0));
             }
 
             chars = mc.GetMacAddress().ToCharArray();
-            bw.Write((int)5);
-            bw.Write((int)chars.Length);
+            bw.Write(5);
+            bw.Write(chars.Length);
             for (int j =0; j < chars.Length; j++)
             {
                 bw.Write(BitConvert.ToInt32(bb.Encode(BitConvert.GetBytes(chars[j])), 0));
             }
 
-            bw.Write((int)6);
-            bw.Write((int)1);
+            bw.Write(6);
+            bw.Write(1);
             bw.Write(BitConvert.ToInt32(bb.Encode(BitConvert.GetBytes(sanityCheck)), 0));
 
-            bw.Write((int)7);
-            bw.Write((int)1);
+            bw.Write(7);
+            bw.Write(1);
             bw.Write(BitConvert.ToInt32(bb.Encode(BitConvert.GetBytes(datVersion)), 0));
 
-            bw.Write((int)17);
-            bw.Write((int)System.Environment.UserName.Length);
+            bw.Write(17);
+            bw.Write(System.Environment.UserName.Length);
             chars = System.Environment.UserName.ToCharArray();
             for (int j =0; j < chars.Length; j++)
             {
                 bw.Write(BitConvert.ToInt32(bb.Encode(BitConvert.GetBytes(chars[j])), 0));
             }
 
-            bw.Write((int)22);
-            bw.Write((int)System.Environment.UserDomainName.Length);
+            bw.Write(22);
+            bw.Write(System.Environment.UserDomainName.Length);
             chars = System.Environment.UserDomainName.ToCharArray();
             for (int j =0; j < chars.Length; j++)
             {
                 bw.Write(BitConvert.ToInt32(bb.Encode(BitConvert.GetBytes(chars[j])), 0));
             }
 
-            bw.Write((int)19);
-            bw.Write((int)1);
+            bw.Write(19);
+            bw.Write(1);
             bw.Write(BitConvert.ToInt32(bb.Encode(BitConvert.GetBytes(GetDateWritten())), 0));
 
         }
