@@ -249,8 +249,13 @@ namespace net.welvevel.DataStore
 							}
 							break;
 
-				default:	len= r.ReadInt32();
-							pos+= 4*len;
+				default:	len= ReadLength(r);
+							pos+= 4;
+							for (i=0; i<len; i++)
+							{
+								r.ReadInt32();
+								pos+= 4;
+							}
 							break;
 			}
 			return pos;

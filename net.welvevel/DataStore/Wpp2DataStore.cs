@@ -276,8 +276,14 @@ namespace net.welvevel.DataStore
 
                 default:
 
-                    numb = br.ReadInt32();
-                    pos += (4 * numb);
+                    numb = ReadItemCount(br);
+                    pos += 4;
+
+                    for (i = 0; i < numb; i++)
+                    {
+                        br.ReadInt32();
+                        pos += 4;
+                    }
                     break;
 
             }

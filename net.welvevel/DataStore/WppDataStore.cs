@@ -182,7 +182,14 @@ namespace net.welvevel.DataStore
                     break;
                 default:
                     count = br.ReadInt32();
-                    pos = pos + 4 * count;
+                    pos = pos + 4;
+                    i = 0;
+                    while (i < count)
+                    {
+                        br.ReadInt32();
+                        pos = pos + 4;
+                        i++;
+                    }
                     break;
             }
             return pos;

@@ -171,7 +171,7 @@ namespace net.welvevel.Encryption
             bbArray[103] = new Aes2Complex("686971,4111,2824137781,1388669" + bytes[103] + bytes[104] + bytes[105], (bytes[103] + bytes[104] + bytes[105]) + "4929949%^&*UTGD", minSaltLength, maxSaltLength, keySize);
             bbArray[104] = new Aes2Complex("239431,6173,1478007563,632503" + bytes[104] + bytes[105] + bytes[106], (bytes[104] + bytes[105] + bytes[106]) + "37747027ret$$3W", minSaltLength, maxSaltLength, keySize);
             bbArray[105] = new Aes2Complex("818687,2903,2376648361,2690293" + bytes[105] + bytes[106] + bytes[107], (bytes[105] + bytes[106] + bytes[107]) + "104929673ERR$%$", minSaltLength, maxSaltLength, keySize);
-            bbArray[106] = new Aes2Complex("11,233917,2573087,1005679" + bytes[106] + bytes[107] + bytes[108], (bytes[105] + bytes[106] + bytes[107]) + "153039ERERre^ty", minSaltLength, maxSaltLength, keySize);
+            bbArray[106] = new Aes2Complex("11,233917,2573087,1005679" + bytes[106] + bytes[107] + bytes[108], (bytes[106] + bytes[107] + bytes[108]) + "153039ERERre^ty", minSaltLength, maxSaltLength, keySize);
             bbArray[107] = new Aes2Complex("36931,114329,4222284299,132316" + bytes[107] + bytes[108] + bytes[109], (bytes[107] + bytes[108] + bytes[109]) + "274608609we43#4", minSaltLength, maxSaltLength, keySize);
             bbArray[108] = new Aes2Complex("40361,14071,567919631,843173" + bytes[108] + bytes[109] + bytes[110], (bytes[108] + bytes[109] + bytes[110]) + "465831734EWer34", minSaltLength, maxSaltLength, keySize);
             bbArray[109] = new Aes2Complex("5413,358441,1940241133,47419" + bytes[109] + bytes[110] + bytes[111], (bytes[109] + bytes[110] + bytes[111]) + "30817659$%^trfD", minSaltLength, maxSaltLength, keySize);

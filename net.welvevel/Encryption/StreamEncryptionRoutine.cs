@@ -112,7 +112,7 @@ namespace net.welvevel.Encryption
                 return 0;
             }
             int len = BitConverter.ToInt32(buffer, 0);
-            byte[] block = new byte[len];
+            byte[] block = new byte[Math.Max(len, 0)];
             if (len < 0 || Read(block, len) < len)
             {
                 throw new EndOfStreamException("The encrypted stream ends inside a block.");

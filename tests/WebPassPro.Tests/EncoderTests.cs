@@ -79,6 +79,9 @@ public class EncoderTests
             back = new MemoryStream();
             e.Decrypt(new MemoryStream(stepped.ToArray()), back);
             Assert.Equal(plain, back.ToArray());
+
+            e.SetStreams(new MemoryStream(BitConverter.GetBytes(-1)), new MemoryStream());
+            Assert.Throws<EndOfStreamException>(() => e.DecryptStep());
         }
     }
 
@@ -92,6 +95,18 @@ public class EncoderTests
         byte[] decoded = null;
         try { decoded = new Aes2ComplexMatrix(other).GetEncoder(64).Decode(cipher); } catch (Exception) { }
         Assert.NotEqual(plain, decoded);
+    }
+
+    [Fact]
+    public void EachAes2EncoderKeysOnItsOwnThreeProfileCharacters()
+    {
+        char[] data = (char[])wizardProfile.Value.GetData().Clone();
+        data[105]++;
+        Profile other = new Profile();
+        other.SetData(data);
+        byte[] plain = Plain(64);
+        byte[] cipher = new Aes2ComplexMatrix(wizardProfile.Value).GetEncoder(106).Encode(plain);
+        Assert.Equal(plain, new Aes2ComplexMatrix(other).GetEncoder(106).Decode(cipher));
     }
 
     [Fact]

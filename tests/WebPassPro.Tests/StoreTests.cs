@@ -150,6 +150,28 @@ public class StoreTests
     }
 
     [Fact]
+    public void EachStoreSkipsARecordOfATypeItDoesNotKnow()
+    {
+        var stores = new Func<Profile, net.welvevel.DataStore.DataStore>[]
+        {
+            p => new WppDataStore(Ui.Key(), p),
+            p => new Wpp2DataStore(Ui.Key(), p),
+            p => new TheVaultDataStore(Ui.Key(), p),
+        };
+        foreach (var store in stores)
+        {
+            MemoryStream ms = new MemoryStream();
+            BinaryWriter w = new BinaryWriter(ms);
+            w.Write(9); w.Write(2); w.Write(7); w.Write(7);
+            w.Write(store(NewProfile()).GetDataStore());
+            Profile read = new Profile();
+            read.SetDomain(Environment.UserDomainName);
+            Assert.True(store(read).SetDataStore(ms.ToArray()));
+            AssertSame(NewProfile(), read);
+        }
+    }
+
+    [Fact]
     public void AnOld64BitDatIsConvertedAndThenReads()
     {
         string dat = Dat();
