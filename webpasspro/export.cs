@@ -251,12 +251,8 @@ namespace webpasspro
 					bw.Write((UInt32)bb.encode(Convert.ToInt64(ch[idx])));
 				}
 					
-				try
-				{
-					bw.Flush();
-					bw.Close();
-				}
-				catch{}
+				bw.Flush();
+				bw.Close();
 				
 				try
 				{

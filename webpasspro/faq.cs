@@ -96,6 +96,8 @@ namespace webpasspro {
 
 			resetPositions();
 			cleanUp();
+			next = null;
+			prev = null;
 
 			switch(page) {
 				case 0:

@@ -115,6 +115,8 @@ namespace webpasspro {
 			sView.SuspendLayout();
 			resetPositions();
 		    cleanUp();
+		    next = null;
+		    prev = null;
 		    switch (page)
 		    {
 		        case 0:

@@ -109,23 +109,35 @@ namespace webpasspro
 			
 			String importProfileDestination = System.IO.Path.Combine(defaultProfileFolder, System.IO.Path.GetFileName(importFile.Text));
 				
-			if(importFile.Text.ToLower() != importProfileDestination.ToLower())
+			try
 			{
-				//If no profile by that name exists then copy it
-				if(!File.Exists(importProfileDestination))
+				if(importFile.Text.ToLower() != importProfileDestination.ToLower())
 				{
-					File.Copy(importFile.Text, importProfileDestination, false);
-				}
-				
-				//Otherwise if it does prompt for overwrite
-				else
-				{
-					string str = "Overwrite the existing profile?";
-					if(DialogResult.Yes == MessageBox.Show(wpp.cApp, str, "Notice", MessageBoxButtons.YesNo, MessageBoxIcon.Question))
+					//If no profile by that name exists then copy it
+					if(!File.Exists(importProfileDestination))
 					{
-						File.Copy(importFile.Text, importProfileDestination, true);
+						File.Copy(importFile.Text, importProfileDestination, false);
 					}
-				}			
+				
+					//Otherwise if it does prompt for overwrite
+					else
+					{
+						string str = "Overwrite the existing profile?";
+						if(DialogResult.Yes == MessageBox.Show(wpp.cApp, str, "Notice", MessageBoxButtons.YesNo, MessageBoxIcon.Question))
+						{
+							File.Copy(importFile.Text, importProfileDestination, true);
+						}
+						else
+						{
+							return;
+						}
+					}			
+				}
+			}
+			catch
+			{
+				MessageBox.Show(wpp.cApp, "There was an error importing your profile.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return;
 			}
 
 			//After importing, reset the importDir field

@@ -1115,7 +1115,7 @@ namespace webpasspro
            wpp.cApp.profiles[wpp.cApp.profileIndex].data=placeholder;
            wpp.cApp.initState=wpp.cApp.initState+1;
            layout(wpp.cApp.initState);
-           if(i==5)
+           if(wpp.cApp.initState==5)
            {
              if(next!=null)
              {

@@ -44,6 +44,7 @@ public class ProgramTests
         Assert.True(Ui.Shows(Ui.Text("ID_set23")));
         foreach (string answer in Ui.Answers) Assert.True(Ui.Shows(answer), answer);
         Ui.Click("Yes");
+        Assert.True(Ui.Button("Done").Focused);
         Assert.Equal(128, w.profiles[0].data.Length);
         Assert.NotEqual(0, w.profiles[0].checkSum);
         Ui.Click("Done");
@@ -148,8 +149,10 @@ public class ProgramTests
                 pages++;
             }
             Assert.Equal(screen.Item2, pages);
+            Assert.True(Ui.Button("Prev").Focused);
             for (int i = 1; i < pages; i++) Ui.Click("Prev");
             Assert.False(Ui.Shows("Prev"));
+            Assert.True(Ui.Button("Next").Focused);
         }
 
         Ui.Menu("About").PerformClick();
@@ -237,6 +240,14 @@ public class ProgramTests
             Ui.Click("Import", boxes);
             Assert.Equal(new[] { "Profile imported successfuly." }, boxes);
             Assert.True(File.Exists(Path.Combine(folder, "profiles", name + ".wpp")));
+        }
+        foreach (var c in new[] { Tuple.Create("Work.wpp", "Overwrite the existing profile?"), Tuple.Create("Missing.wpp", "There was an error importing your profile.") })
+        {
+            Ui.Menu("Import").PerformClick();
+            Ui.All<TextBox>().Single().Text = Path.Combine(exports, c.Item1);
+            boxes.Clear();
+            Ui.Click("Import", boxes);
+            Assert.Equal(new[] { c.Item2 }, boxes);
         }
         Assert.Equal(2, w.profiles.Length);
         Assert.DoesNotContain(w.Menu.MenuItems[1].MenuItems.Cast<MenuItem>(), m => m.Text == "Other");
