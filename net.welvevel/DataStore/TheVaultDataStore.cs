@@ -240,16 +240,8 @@ namespace net.welvevel.DataStore
 							profile.SetPinNbr(_s);
 							break;
 
+				default:
 				case 21:	len= ReadLength(r);
-							pos+= 4;
-							for (i=0; i<len; i++)
-							{
-								r.ReadInt32();
-								pos+= 4;
-							}
-							break;
-
-				default:	len= ReadLength(r);
 							pos+= 4;
 							for (i=0; i<len; i++)
 							{
